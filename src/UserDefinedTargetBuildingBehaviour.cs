@@ -1,0 +1,9 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Concrete subclass so the abstract Vuforia behaviour can be attached as a component.
+/// </summary>
+public class UserDefinedTargetBuildingBehaviour : UserDefinedTargetBuildingAbstractBehaviour
+{
+}
