@@ -165,24 +165,23 @@ public class DefaultTrackableEventHandler : MonoBehaviour,
         foreach (Collider component in colliderComponents)
             component.enabled = false;
 		
-		// This list is kept separately from the one in OnTrackingFound. A manager receives
-		// TrackLost only for names listed here, and the same tag and FocusManager requirements
-		// apply.
+		// Each trackable name in OnTrackingFound has its case here too, so its manager receives
+		// TrackLost; the same tag and FocusManager requirements apply.
 		switch(mTrackableBehaviour.TrackableName)
         {
-            case "AbraAJanela_Pagina9":
+            case "Abra_A_Janela":
             {
                 GameObject.FindGameObjectWithTag("GerenciadorAbraAJanela9").SendMessage("TrackLost");
                 Camera.main.GetComponent<FocusManager>().setTracked(false);
                 break;
             }
-            case "OLivroELindo_Pagina2":
+            case "Livro_E_Lindo":
             {
                 GameObject.FindGameObjectWithTag("GerenciadorOLivroELindo2").SendMessage("TrackLost");
                 Camera.main.GetComponent<FocusManager>().setTracked(false);
                 break;
             }
-            case "LivroELivro_Pagina9":
+            case "Livro_E_Livro":
             {
                 GameObject.FindGameObjectWithTag("GerenciadorLivroELivro9").SendMessage("TrackLost");
                 Camera.main.GetComponent<FocusManager>().setTracked(false);
@@ -203,6 +202,12 @@ public class DefaultTrackableEventHandler : MonoBehaviour,
             case "Arca_Dos_livros":
             {
                 GameObject.FindGameObjectWithTag("GerenciadorArcaDosLivrosCapa").SendMessage("TrackLost");
+                Camera.main.GetComponent<FocusManager>().setTracked(false);
+                break;
+            }
+            case "TestePagina":
+            {
+                GameObject.FindGameObjectWithTag("GerenciadorTestePagina").SendMessage("TrackLost");
                 Camera.main.GetComponent<FocusManager>().setTracked(false);
                 break;
             }
