@@ -145,7 +145,7 @@ namespace UnityEngine
     {
         public bool loop;
         public float duration = 1f; // own setter
-        public float time;
+        float time;
         public bool isPlaying { get; private set; }
 
         public void Play()
@@ -237,11 +237,11 @@ namespace UnityEngine
         public bool enabled = true;
         public Material[] sharedMaterials = { new Material() };
         public Material sharedMaterial { get { return sharedMaterials[0]; } set { sharedMaterials[0] = value; } }
-        public Material[] materials { get { return sharedMaterials; } set { sharedMaterials = value; } }
-        public Material material { get { return sharedMaterials[0]; } set { sharedMaterials[0] = value; } }
+        public Material[] materials { get { return sharedMaterials; } }
+        public Material material { get { return sharedMaterials[0]; } }
 
-        /// <summary>A unit cube at the object's position under its localScale.</summary>
-        public Bounds bounds { get { return new Bounds(transform.position, transform.localScale); } }
+        /// <summary>The size of a unit cube under the object's localScale.</summary>
+        public Bounds bounds { get { return new Bounds(transform.localScale); } }
     }
 
     public sealed class MeshRenderer : Renderer

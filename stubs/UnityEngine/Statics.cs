@@ -5,7 +5,7 @@ using System;
 
 namespace UnityEngine
 {
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began }
 
     public enum KeyCode { None, Escape }
 

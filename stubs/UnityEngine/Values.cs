@@ -63,10 +63,9 @@ namespace UnityEngine
 
     public struct Bounds
     {
-        public Bounds(Vector3 center, Vector3 size) : this() { this.center = center; this.size = size; }
+        internal Bounds(Vector3 size) : this() { this.size = size; }
 
-        public Vector3 center { get; set; }
-        public Vector3 size { get; set; }
+        public Vector3 size { get; private set; }
     }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]

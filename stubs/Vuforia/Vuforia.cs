@@ -52,7 +52,7 @@ public class AndroidUnityPlayer
 
 public sealed class CameraDevice
 {
-    public enum FocusMode { FOCUS_MODE_NORMAL, FOCUS_MODE_TRIGGERAUTO, FOCUS_MODE_CONTINUOUSAUTO, FOCUS_MODE_INFINITY, FOCUS_MODE_MACRO }
+    public enum FocusMode { FOCUS_MODE_TRIGGERAUTO }
 
     public static CameraDevice Instance { get; } = new CameraDevice();
 
