@@ -90,22 +90,25 @@ public static class Player
     static string Describe(Component c)
     {
         var type = c.GetType().Name;
-        var renderer = c as Renderer;
-        if (renderer != null) return type + (renderer.enabled ? " on" : " off") + " offset " + renderer.sharedMaterial.mainTextureOffset;
-        var collider = c as Collider;
-        if (collider != null) return type + (collider.enabled ? " on" : " off");
-        var animation = c as Animation;
-        if (animation != null)
-            return type + string.Concat(animation.Cast<AnimationState>().Select(s => string.Format(" {0} {1} time {2:0.00} speed {3}",
-                s.name, animation.IsPlaying(s.name) ? "playing" : "stopped", s.time, s.speed)));
-        var particles = c as ParticleSystem;
-        if (particles != null) return type + (particles.isPlaying ? " playing" : " stopped");
-        var audio = c as AudioSource;
-        if (audio != null)
-            return type + " " + (audio.clip == null ? "no clip" : audio.clip.name) + (audio.isPlaying ? " playing" : audio.isPaused ? " paused" : " stopped");
-        var body = c as Rigidbody;
-        if (body != null) return type + " velocity " + body.velocity;
-        var behaviour = c as Behaviour;
-        return behaviour != null && !behaviour.enabled ? type + " off" : type;
+        switch (c)
+        {
+            case Renderer renderer:
+                return type + (renderer.enabled ? " on" : " off") + " offset " + renderer.sharedMaterial.mainTextureOffset;
+            case Collider collider:
+                return type + (collider.enabled ? " on" : " off");
+            case Animation animation:
+                return type + string.Concat(animation.Cast<AnimationState>().Select(s => string.Format(" {0} {1} time {2:0.00} speed {3}",
+                    s.name, animation.IsPlaying(s.name) ? "playing" : "stopped", s.time, s.speed)));
+            case ParticleSystem particles:
+                return type + (particles.isPlaying ? " playing" : " stopped");
+            case AudioSource audio:
+                return type + " " + (audio.clip == null ? "no clip" : audio.clip.name) + (audio.isPlaying ? " playing" : audio.isPaused ? " paused" : " stopped");
+            case Rigidbody body:
+                return type + " velocity " + body.velocity;
+            case Behaviour behaviour when !behaviour.enabled:
+                return type + " off";
+            default:
+                return type;
+        }
     }
 }
