@@ -35,7 +35,7 @@ namespace UnityEngine
         {
             Time.deltaTime = 1f / 30f;
             Time.time += Time.deltaTime;
-            foreach (var b in Behaviours().Where(b => !b.started).ToList())
+            foreach (var b in All<MonoBehaviour>().Where(b => !b.started))
                 if (Live(b)) { b.started = true; b.Call("Start"); }
             RaycastHit hit;
             if (Input.GetMouseButtonDown(0) && Camera.main != null)
@@ -47,7 +47,7 @@ namespace UnityEngine
                     hit.collider.gameObject.SendMessage("OnMouseOver");
                 }
             }
-            foreach (var b in Behaviours().Where(b => b.started).ToList())
+            foreach (var b in All<MonoBehaviour>().Where(b => b.started))
                 if (Live(b)) b.Call("Update");
             foreach (var i in invokes.Where(i => i.Item3 <= Time.time).ToList())
             {
@@ -55,7 +55,7 @@ namespace UnityEngine
                 if (i.Item1) i.Item1.Call(i.Item2);
             }
             foreach (var c in All<Component>()) c.Tick(Time.deltaTime);
-            foreach (var b in Behaviours()) if (Live(b)) b.Call("OnGUI");
+            foreach (var b in All<MonoBehaviour>()) if (Live(b)) b.Call("OnGUI");
             if (pending != null) Load(pending);
             Input.Clear();
         }
@@ -66,8 +66,6 @@ namespace UnityEngine
         }
 
         static bool Live(MonoBehaviour b) { return b && b.enabled && b.gameObject.activeInHierarchy; }
-
-        static List<MonoBehaviour> Behaviours() { return All<MonoBehaviour>().Where(b => b.enabled).ToList(); }
 
         /// <summary>Components of type T on the scene's active objects, in hierarchy order.</summary>
         internal static List<T> All<T>() where T : Component
