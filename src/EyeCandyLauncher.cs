@@ -61,7 +61,7 @@ public class EyeCandyLauncher : MonoBehaviour {
 	}
 
 	void Reset () {
-		transform.position 	 = launcherPosition.GetComponent<MeshRenderer>().bounds.size;
+		transform.position 	 = launcherPosition.GetComponent<MeshRenderer>().bounds.center;
 		transform.localScale = new Vector3(0f, 0f, 0f);
 		sum			         = 0.025f;
 		played 				 = false;

@@ -209,6 +209,7 @@ public class JobTests
         Play.AR("find TestePagina", "tap " + Teste + "Text", "wait 1.5");
         Assert.True(Play.Go(launcher).activeSelf);
         Assert.InRange(Play.Go(launcher).transform.localScale.x, 1f, 1.05f);
+        Assert.Equal(Play.Go(Teste + "Text").transform.position, Play.Go(launcher).transform.position);
         Assert.Equal(new Vector3(0f, 10f, -5.6f).ToString(), Play.Go(launcher).rigidbody.velocity.ToString());
         Play.Run("tap " + launcher, "wait 0.2");
         Assert.False(Play.Go(launcher + "/eyeCandy").activeSelf);

@@ -240,8 +240,8 @@ namespace UnityEngine
         public Material[] materials { get { return sharedMaterials; } }
         public Material material { get { return sharedMaterials[0]; } }
 
-        /// <summary>The size of a unit cube under the object's localScale.</summary>
-        public Bounds bounds { get { return new Bounds(transform.localScale); } }
+        /// <summary>A unit cube at the object's position under its localScale: its centre is that position.</summary>
+        public Bounds bounds { get { return new Bounds(transform.position); } }
     }
 
     public sealed class MeshRenderer : Renderer

@@ -63,9 +63,9 @@ namespace UnityEngine
 
     public struct Bounds
     {
-        internal Bounds(Vector3 size) : this() { this.size = size; }
+        internal Bounds(Vector3 center) : this() { this.center = center; }
 
-        public Vector3 size { get; private set; }
+        public Vector3 center { get; private set; }
     }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
