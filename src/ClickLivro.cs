@@ -32,6 +32,7 @@ public class ClickLivro : MonoBehaviour {
             livros[i].rigidbody.AddForce(Vector3.right * Random.Range(0.2f, 0.5f), ForceMode.Impulse);
         }
         // After 4 seconds each book is stopped, moved back to its local origin and hidden.
+        CancelInvoke("RemoveVisibility");
         Invoke("RemoveVisibility",4.0f);
        
     }

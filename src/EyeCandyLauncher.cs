@@ -16,8 +16,8 @@ public class EyeCandyLauncher : MonoBehaviour {
 	void Start () {
 		Reset();
 
-		// Start runs once per object, so this push is applied only on the first activation. Reset
-		// is called only from here.
+		// Start runs once per object on its own, so Activate calls it again after a finished
+		// launch to reset the launcher and push it anew.
 		rigidbody.AddForce( Vector3.back * 280f );
 		rigidbody.AddForce( Vector3.up *  500f );
 	}
@@ -25,6 +25,7 @@ public class EyeCandyLauncher : MonoBehaviour {
 	public void Activate (GameObject launcherPosition)
 	{
 		this.launcherPosition = launcherPosition;
+		if (played) Start();
 		this.gameObject.SetActive(true);
 	}
 
@@ -66,6 +67,7 @@ public class EyeCandyLauncher : MonoBehaviour {
 		sum			         = 0.025f;
 		played 				 = false;
 
+		vortex.gameObject.SetActive(true);
 		sombra.SetActive(true);
 		eyeCandy.SetActive(true);
 	}

@@ -216,6 +216,9 @@ public class JobTests
         Assert.False(Play.Go(launcher + "/sombra").activeSelf);
         Assert.False(Play.Go(launcher + "/vortex").activeSelf);
         Assert.True(Play.Get<ParticleSystem>(launcher + "/bump").isPlaying);
+        Play.Go(Teste + "Text").SendMessage("OnMouseDown"); // the launcher now covers the Text
+        Play.Run("wait 1.5");
+        Assert.True(new[] { "/eyeCandy", "/sombra", "/vortex" }.All(c => Play.Go(launcher + c).activeSelf));
     }
 
     [Fact]

@@ -14,7 +14,7 @@ namespace UnityEngine
     public static class Engine
     {
         internal static readonly List<Transform> roots = new List<Transform>();
-        static readonly List<Tuple<MonoBehaviour, string, float>> invokes = new List<Tuple<MonoBehaviour, string, float>>();
+        internal static readonly List<Tuple<MonoBehaviour, string, float>> invokes = new List<Tuple<MonoBehaviour, string, float>>();
         static readonly Dictionary<string, Action> levels = new Dictionary<string, Action>();
         internal static string pending;
 
@@ -187,6 +187,8 @@ namespace UnityEngine
         public static void print(object message) { Debug.Log(message); }
 
         public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time); }
+
+        public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.Item1 == this && i.Item2 == methodName); }
 
         internal void Call(string method)
         {
