@@ -60,11 +60,6 @@ namespace UnityEngine
             Input.Clear();
         }
 
-        internal static void AddInvoke(MonoBehaviour target, string method, float delay)
-        {
-            invokes.Add(Tuple.Create(target, method, Time.time + delay));
-        }
-
         static bool Live(MonoBehaviour b) { return b && b.enabled && b.gameObject.activeInHierarchy; }
 
         /// <summary>Components of type T on the scene's active objects, in hierarchy order.</summary>
@@ -186,7 +181,7 @@ namespace UnityEngine
 
         public static void print(object message) { Debug.Log(message); }
 
-        public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time); }
+        public void Invoke(string methodName, float time) { Engine.invokes.Add(Tuple.Create(this, methodName, Time.time + time)); }
 
         public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.Item1 == this && i.Item2 == methodName); }
 
