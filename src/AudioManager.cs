@@ -31,8 +31,8 @@ public class AudioManager : MonoBehaviour {
 	
         // Both sources are added in Start, so any call to TocaAudio, TocaMusica or Mute made
         // before Start has run would find no source to use.
-        MusicSource = gameObject.AddComponent<AudioSource>() as AudioSource;
-        SoundSource = gameObject.AddComponent<AudioSource>() as AudioSource;
+        MusicSource = gameObject.AddComponent<AudioSource>();
+        SoundSource = gameObject.AddComponent<AudioSource>();
 	
 		MusicSource.volume = musicVolume;
 		SoundSource.volume = audioVolume;
