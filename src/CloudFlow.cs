@@ -6,10 +6,9 @@ public class CloudFlow : MonoBehaviour
 	{
 		// The offset grows with total time. With the default 0.1 and a repeating texture, it
 		// completes one loop every 10 s.
-		float num = Time.time * this.m_SpeedU;
 		if (this.renderer)
 		{
-			this.renderer.material.mainTextureOffset = new Vector2(num, 0f);
+			this.renderer.material.mainTextureOffset = new Vector2(Time.time * this.m_SpeedU, 0f);
 		}
 	}
 
