@@ -27,7 +27,7 @@ static class Play
     public static AudioSource Voice { get { return Go("ARCamera").GetComponents<AudioSource>()[1]; } }
 }
 
-public class JobTests
+public class SessionTests
 {
     const string Carta = "A_Carta/G_ACarta_Pg2/", Arca = "Arca_Dos_livros/G_AArca_Pg1/", Teste = "TestePagina/TestePagina/";
 
